@@ -1,0 +1,6 @@
+namespace Oracle.SmartView.SDMExtension.Handler
+{
+    public partial class FormActionPlanHandler
+    {
+    }
+}

@@ -1,0 +1,18 @@
+namespace Oracle.SmartView.SDMExtension.XmlClasses
+{
+    using System.CodeDom.Compiler;
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://oracle.apps.epm.sdm.svp.commonschema")]
+    public enum FormSectionOrientation {
+        
+        /// <remarks/>
+        Tabular,
+        
+        /// <remarks/>
+        NonTabular,
+    }
+}
