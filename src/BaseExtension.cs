@@ -86,9 +86,9 @@ namespace Oracle.SmartView.SDMExtension
                 FormActionPlanHandler.Cleanup(this);
                 DeleteFormWorkflowSheets();
             }
-            // Controls are refreshed on both connect and disconnect. This builds a fresh ribbon
-            // handler only to read its button ids.
-            m_SVConnOffice.InvalidateControls(GetRibbonHandler().LstButtonId.ToArray(), CONTROL_TYPE.CONTROL_TYPE_UNKNOWN);
+            // Controls are refreshed on both connect and disconnect, by the ids of the ribbon
+            // handler that the host reads.
+            m_SVConnOffice.InvalidateControls(m_RibbonHandler.LstButtonId.ToArray(), CONTROL_TYPE.CONTROL_TYPE_UNKNOWN);
         }
 
         public new string GetExtensionHeader()

@@ -42,6 +42,10 @@ namespace Oracle.SmartView.SDMExtension.Common
 		/// </summary>
 		abstract public void OnAction(String nodeGUID, String actionID);
 		/// <summary>
+		/// Gets the actions offered on the node with the given unique identifier
+		/// </summary>
+		abstract public ActionHookDescriptor[] GetActions(String nodeGUID);
+		/// <summary>
 		/// Gets the node instance (ArtifactNode) based on the unique node GUID supplied
 		/// </summary>
 		/// <param name="nodeGUID"></param>

@@ -68,7 +68,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             id = GetRibbonId(id);
             int pid = BaseExtension.PID;
             OfficeInformation office = new OfficeInformation();
-            if (office.OfficeApplicationType == OfficeApplicationType.Excel)
+            if (office.OfficeApplicationType == OfficeApplications.Excel)
             {
                 Microsoft.Office.Interop.Excel._Application excel = (Microsoft.Office.Interop.Excel._Application)office.OfficeApplication;
                 Worksheet sheet = excel.ActiveSheet as Worksheet;
@@ -388,28 +388,28 @@ namespace Oracle.SmartView.SDMExtension.Handler
             return m_Extension.IsExtensionConnectionValid();
         }
 
-        public virtual bool IsLarge(String id) { return true; }
+        public override bool IsLarge(String id) { return true; }
 
-        public virtual bool IsSet(String id) { return false; }
+        public override bool IsSet(String id) { return false; }
 
-        public virtual bool GetShowImage(string id) { return true; }
+        public override bool GetShowImage(string id) { return true; }
 
-        public virtual String GetKeyTip(string id) { return string.Empty; }
+        public override String GetKeyTip(string id) { return string.Empty; }
 
-        public virtual String GetScreenTip(string id) { return string.Empty; }
+        public override String GetScreenTip(string id) { return string.Empty; }
 
-        public virtual String GetSuperTip(string id) { return string.Empty; }
+        public override String GetSuperTip(string id) { return string.Empty; }
 
-        public virtual void TextChanged(string ID, ref string text) { }
+        public override void TextChanged(string ID, ref string text) { }
 
-        public virtual void SelectionChanged(string ID, ref string selectedID, int selectedIndex)
+        public override void SelectionChanged(string ID, ref string selectedID, int selectedIndex)
         {
         }
 
-        public virtual String GetEditBoxText(string ID) { return string.Empty; }
+        public override String GetEditBoxText(string ID) { return string.Empty; }
 
         // Combo Control
-        public virtual void GetComboBox(string id, out RibbonDropDown cb, out RibbonDropDownItem[] items)
+        public override void GetComboBox(string id, out RibbonDropDown cb, out RibbonDropDownItem[] items)
         {
             cb = new RibbonDropDown();
             cb.ID = string.Empty;
@@ -417,7 +417,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
         }
 
         //# Dropdown
-        public virtual void GetDropDown(string id, out RibbonDropDown cb, out RibbonDropDownItem[] items)
+        public override void GetDropDown(string id, out RibbonDropDown cb, out RibbonDropDownItem[] items)
         {
             cb = new RibbonDropDown();
             cb.ID = string.Empty;
@@ -425,14 +425,14 @@ namespace Oracle.SmartView.SDMExtension.Handler
         }
 
         //# SplitButton
-        public virtual void GetSplitButton(string id, out RibbonElement sb, out RibbonMenuItem[] items)
+        public override void GetSplitButton(string id, out RibbonElement sb, out RibbonMenuItem[] items)
         {
             sb = new RibbonElement();
             sb.ID = string.Empty;
             items = null;
         }
 
-        public virtual void GetGroupButton(string id, out RibbonGroupButton groupbutton, out RibbonElement button)
+        public override void GetGroupButton(string id, out RibbonGroupButton groupbutton, out RibbonElement button)
         {
             groupbutton = new RibbonGroupButton();
             groupbutton.ID = string.Empty;
@@ -441,29 +441,29 @@ namespace Oracle.SmartView.SDMExtension.Handler
         }
 
         //# Gallery Items
-        public virtual int GetItemCount(String ID) { return (0); }
+        public override int GetItemCount(String ID) { return (0); }
 
-        public virtual string GetItemLabel(string ID, int item) { return null; }
+        public override string GetItemLabel(string ID, int item) { return null; }
 
-        public virtual string GetItemScreentip(string ID, int item) { return null; }
+        public override string GetItemScreentip(string ID, int item) { return null; }
 
-        public virtual string GetItemSupertip(string ID, int item) { return null; }
+        public override string GetItemSupertip(string ID, int item) { return null; }
 
-        public virtual stdole.IPictureDisp GetItemImage(string ID, int item) { return null; }
+        public override stdole.IPictureDisp GetItemImage(string ID, int item) { return null; }
 
-        public virtual int GetItemWidth(string ID) { return 0; }
+        public override int GetItemWidth(string ID) { return 0; }
 
-        public virtual int GetItemHeight(string ID) { return 0; }
+        public override int GetItemHeight(string ID) { return 0; }
 
 
         //# Gallery SubItem
-        public virtual void GetSubContent(String id, out RibbonMenuItem[] items)
+        public override void GetSubContent(String id, out RibbonMenuItem[] items)
         {
             items = null;
         }
 
         //# MenuButton
-        public virtual void GetMenuButton(string id, out RibbonElement mb, out RibbonMenuItem[] items)
+        public override void GetMenuButton(string id, out RibbonElement mb, out RibbonMenuItem[] items)
         {
             mb = new RibbonElement();
             mb.ID = string.Empty;
@@ -533,7 +533,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
 
             if (imgFileName != null)
             {
-                return Utils.SDMUtils.GetImage(imgFileName);
+                return SDMUtils.GetImage(imgFileName);
             }
             return null;
 

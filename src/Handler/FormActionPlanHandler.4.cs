@@ -282,7 +282,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                 return;
             }
 
-            if (m_SectionDataByName[sheet.Name].displayOption == DisplayOptions.Table)
+            if (m_SectionDataByName[sheet.Name].displayOption == FormSectionOrientation.Tabular)
             {
                 BeforeSelectCellTabular(sheet, target);
             }
@@ -309,8 +309,8 @@ namespace Oracle.SmartView.SDMExtension.Handler
             {
                 return;
             }
-            SDMUtils.IsCellClickedWithInAddress(usedRange[true, true, XlReferenceStyle.xlA1, Type.Missing, Type.Missing],
-                                                target[true, true, XlReferenceStyle.xlA1, Type.Missing, Type.Missing],
+            SDMUtils.IsCellClickedWithInAddress(usedRange.get_Address(true, true, XlReferenceStyle.xlA1, Type.Missing, Type.Missing),
+                                                target.get_Address(true, true, XlReferenceStyle.xlA1, Type.Missing, Type.Missing),
                                                 out endRow, out startRow, out startCol, out endCol);
             int startRow1 = 0;
             //Start Row of Non Tabular details after Header and Summary tables
@@ -383,8 +383,8 @@ namespace Oracle.SmartView.SDMExtension.Handler
 
             // Selecting inside the used range adds nothing. The grid grows only when the selection
             // reaches past it.
-            if (SDMUtils.IsCellClickedWithInAddress(usedRange[true, true, XlReferenceStyle.xlA1, Type.Missing, Type.Missing],
-                                                target[true, true, XlReferenceStyle.xlA1, Type.Missing, Type.Missing],
+            if (SDMUtils.IsCellClickedWithInAddress(usedRange.get_Address(true, true, XlReferenceStyle.xlA1, Type.Missing, Type.Missing),
+                                                target.get_Address(true, true, XlReferenceStyle.xlA1, Type.Missing, Type.Missing),
                                                         out endRow, out startRow, out startCol, out endCol))
             {
                 return;

@@ -23,7 +23,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             m_CurrentActiveSheetName = activeSheet.Name;
             // Ribbon buttons are invalidated so their enabled state is recomputed for the newly
             // active sheet.
-            m_SVConnOffice.InvalidateControls(m_SDMExtension.GetRibbonHandler().LstButtonId.ToArray(), default(CONTROL_TYPE));
+            m_SVConnOffice.InvalidateControls(((BaseRibbonHandler)m_SDMExtension.RibbonHandler).LstButtonId.ToArray(), default(CONTROL_TYPE));
         }
 
         private void Worksheet_Change(Microsoft.Office.Interop.Excel.Range Target)
@@ -40,7 +40,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             Microsoft.Office.Interop.Excel.Worksheet activeSheet = activeWorkBook.ActiveSheet;
             // The section layout decides the cell geometry: tabular sections put fields across
             // columns, others put them down rows.
-            if (m_SectionDataByName[activeSheet.Name].displayOption == DisplayOption.TABULAR)
+            if (m_SectionDataByName[activeSheet.Name].displayOption == FormSectionOrientation.Tabular)
             {
                 // Setting cancel to true stops Excel from entering edit mode in the clicked cell.
                 cancel = BeforeDoubleClickTabular(activeSheet, target);

@@ -32,7 +32,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
 			// In a grid section each field is a column on row e.RowIndex, and the cell column is
 			// the 1-based position of the field in fapSectionColumn. In any other layout each
 			// field is a row in column e.ColIndex.
-			if(DisplayOptionType.GRID.Equals(fAPSectionData.displayOption)){
+			if(FormSectionOrientation.Tabular.Equals(fAPSectionData.displayOption)){
 				int row = e.RowIndex;
 				FAPSectionColumn[] fAPSectionColumnArray = fAPSectionData.fapSectionColumn;
 				int index = 0;
@@ -275,7 +275,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
 			// Edit mode is left before reading the cells so a value still being typed is included.
 			if(IsExcelInteractive())
 				ExitEditMode();
-			if(DisplayOptionType.GRID.Equals(m_SectionDataByName[excelWorkSheet.Name].displayOption)){
+			if(FormSectionOrientation.Tabular.Equals(m_SectionDataByName[excelWorkSheet.Name].displayOption)){
 				formSectionData = FetchTabularSubmitData (excelWorkSheet);
 			}else{
 				formSectionData = FetchNonTabularSubmitData(excelWorkSheet);

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using Oracle.SmartView.SDMExtension.XmlClasses;
 using Oracle.SmartView.SDMExtension.Utils;
-using Oracle.SmartView.SDMExtension.Ribbon;
 
 namespace Oracle.SmartView.SDMExtension.Handler
 {
@@ -78,7 +77,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             }
             // Flags are only cleared when details exist, but the ribbon buttons are always
             // invalidated so they re-query their state.
-            m_SVConnOffice.InvalidateControls(m_SDMExtension.GetRibbonHandler().LstButtonId.ToArray(), Oracle.SmartView.Interop.SVRC.CONTROL_TYPE.CONTROL_TYPE_BUTTON);
+            m_SVConnOffice.InvalidateControls(((BaseRibbonHandler)m_SDMExtension.RibbonHandler).LstButtonId.ToArray(), Oracle.SmartView.Interop.SVRC.CONTROL_TYPE.CONTROL_TYPE_BUTTON);
         }
 
         /// <summary>

@@ -1,10 +1,7 @@
 using Microsoft.Office.Interop.Excel;
-using Oracle.SmartView.SDMExtension.Util;
 using Oracle.SmartView.SDMExtension.XmlClasses;
 using System;
 using System.Xml.Serialization;
-using Oracle.SmartView.SDMExtension.Connections;
-using Oracle.SmartView.SDMExtension.REST;
 using System.Collections.Generic;
 using System.Linq;
 

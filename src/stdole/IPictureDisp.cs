@@ -8,7 +8,6 @@ namespace stdole
     /// IPictureDisp is declared here so images can be passed through COM. Handle is its default
     /// member, DispId 0.
     /// </summary>
-    [TypeIdentifier]
     [DefaultMember("Handle")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [Guid("7BF80981-BF32-101A-8BBB-00AA00300CAB")]

@@ -11,7 +11,6 @@ namespace Microsoft.Office.Interop.Excel
     /// its DispId.
     /// </summary>
     [global::System.Reflection.DefaultMember("_Default")]
-    [TypeIdentifier]
     [Guid("000208D5-0000-0000-C000-000000000046")]
     [global::System.Runtime.InteropServices.ComImport]
     public interface _Application

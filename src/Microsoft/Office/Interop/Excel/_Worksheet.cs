@@ -5,10 +5,9 @@ using System.Runtime.InteropServices;
 namespace Microsoft.Office.Interop.Excel
 {
     /// <summary>
-    /// Worksheet interface matched by GUID through TypeIdentifier. The DispIds, not the member
+    /// Worksheet interface matched to the host by its GUID. The DispIds, not the member
     /// order or names, decide which host member runs.
     /// </summary>
-    [TypeIdentifier]
     [Guid("000208D8-0000-0000-C000-000000000046")]
     [global::System.Runtime.InteropServices.ComImport]
     public interface _Worksheet
