@@ -339,8 +339,11 @@ namespace Oracle.SmartView.SDMExtension
 
                     activeSheet.Delete();
                     // Releases the COM reference to the deleted sheet at once so it is not held
-                    // until garbage collection.
-                    Marshal.FinalReleaseComObject(activeSheet);
+                    // until garbage collection; a sheet that is no COM object has none.
+                    if (Marshal.IsComObject(activeSheet))
+                    {
+                        Marshal.FinalReleaseComObject(activeSheet);
+                    }
                 }
             }
 

@@ -238,6 +238,9 @@ namespace Oracle.SmartView.SDMExtension.Handler
             RibbonGroup rg = new RibbonGroup();
             rg.groupID = tagId + "_" + groupId;
             rg.tabID = tagId;
+            // Recorded with the controls, so that invalidating them also has the host read the
+            // group's visibility again.
+            this.m_LstButtonId.Add(rg.groupID);
             m_RibbonGroup.Add(rg);
             return rg;
         }

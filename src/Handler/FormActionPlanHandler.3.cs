@@ -137,7 +137,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                     while (currentRow < endRow + 1)
                     {
                         //Only create the dynamic id if a new row is being added - this will prevent regeneration of the proxy ID when the form is refreshed
-                        if (worksheet.Cells[currentRow, 1].value == null || worksheet.Cells[currentRow, 1].value == "0")
+                        if (worksheet.Cells[currentRow, 1].value == null || worksheet.Cells[currentRow, 1].value == 0)
                         {
                             // Ids come from a decrementing counter, so each new row gets a value
                             // one lower than the previous one and ids are not reused within this
