@@ -99,10 +99,11 @@ namespace Oracle.SmartView.SDMExtension.UIControls
             percent = Math.Max(ImportProgressBar.Minimum, Math.Min(ImportProgressBar.Maximum, percent));
             ImportProgressBar.Value = percent;
 
+            // The label has one line; the job's message (its errors) is for the result dialog.
             string status = jobStatusRes.jobStatusDesc;
-            if (jobStatusRes.message != null && jobStatusRes.message.Trim().Length > 0)
+            if (status == null || status.Trim().Length == 0)
             {
-                status = (status == null || status.Trim().Length == 0) ? jobStatusRes.message : status + ": " + jobStatusRes.message;
+                status = jobStatusRes.message;
             }
             if (status != null)
             {
