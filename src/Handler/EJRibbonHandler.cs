@@ -36,6 +36,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             CreateRibbonButton(workFlowGroup.groupID, "BUTTON_ID_FORCE_CLOSE");
             CreateRibbonButton(workFlowGroup.groupID, "Approve");
             CreateRibbonButton(workFlowGroup.groupID, "Reject");
+            CreateRibbonButton(workFlowGroup.groupID, "PostData");
             CreateRibbonButton(workFlowGroup.groupID, "Claim");
             CreateRibbonButton(workFlowGroup.groupID, "Release");
 

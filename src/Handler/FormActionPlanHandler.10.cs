@@ -104,9 +104,9 @@ namespace Oracle.SmartView.SDMExtension.Handler
                             {
                                 case ColumnDataType.Date:
                                     String dateFormat = columns[startColumn].format;
-                                    // Dynamic call: Value is a DateTime for date cells, so the
-                                    // column's own format pattern applies.
-                                    text = ((String)sheet.Cells[i, count1].Value.ToString(dateFormat).Trim());
+                                    // A DateTime takes the column's own format pattern; text typed
+                                    // into the cell is sent as it is.
+                                    text = sheet.Cells[i, count1].Value is DateTime ? ((DateTime)sheet.Cells[i, count1].Value).ToString(dateFormat).Trim() : string.Empty + sheet.Cells[i, count1].Value;
                                     break;
                                 case ColumnDataType.DateTime:
                                     String dateTimeFormat = columns[startColumn].format;
@@ -114,7 +114,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                                     // AM/PM marker, e.g. "MM/dd/yyyy hh:mm:ss Z" becomes
                                     // "MM/dd/yyyy hh:mm:ss tt".
                                     dateTimeFormat = dateTimeFormat.Substring(0, dateTimeFormat.Length - 1).Trim() + " tt";
-                                    text = ((String)sheet.Cells[i, count1].Value.ToString(dateTimeFormat).Trim());
+                                    text = sheet.Cells[i, count1].Value is DateTime ? ((DateTime)sheet.Cells[i, count1].Value).ToString(dateTimeFormat).Trim() : string.Empty + sheet.Cells[i, count1].Value;
                                     break;
                                 default:
                                     text = ((String)string.Empty + sheet.Cells[i, count1].Value);

@@ -284,7 +284,7 @@ namespace EJStubs
             var list = new List<WorkList>();
             foreach (Journal journal in m_Journals.Values)
             {
-                if (!IsAccessible(journal))
+                if (!IsAccessible(journal) || journal.Status == STATUS_POSTED)
                 {
                     continue;
                 }
@@ -434,7 +434,7 @@ namespace EJStubs
             column.colTypeSpecified = true;
             column.colDataType = Parse<ColumnDataType>(seed.DataType, "data type");
             column.colDataTypeSpecified = true;
-            column.viewOnlyCol = seed.ViewOnly || IsIdColumn(seed) || !string.IsNullOrEmpty(seed.Calculated);
+            column.viewOnlyCol = seed.ViewOnly || IsIdColumn(seed);
             column.viewOnlyColSpecified = true;
             column.calculated = !string.IsNullOrEmpty(seed.Calculated);
             column.calculatedSpecified = true;
@@ -1049,7 +1049,8 @@ namespace EJStubs
 
         private static bool IsAccessible(Journal journal)
         {
-            return journal.Status != STATUS_POSTED && journal.Status != STATUS_CLOSED;
+            // A posted journal can still be opened (read only); it only leaves the worklist.
+            return journal.Status != STATUS_CLOSED;
         }
 
         private static bool CanSave(Journal journal)

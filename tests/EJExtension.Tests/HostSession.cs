@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using AddinHost;
 using EJStubs;
 
@@ -13,10 +15,12 @@ namespace EJExtension.Tests
         public readonly JournalServer Server;
         public readonly HostRunner Runner;
         public readonly string StartOutput;
+        public readonly StringWriter ServerLog = new StringWriter();
 
         public HostSession(string url = null)
         {
             Server = new JournalServer(JournalServer.FindFreePort(), null);
+            Server.Log = TextWriter.Synchronized(ServerLog);
             Server.Start();
             Runner = new HostRunner(url ?? Server.Url);
             StartOutput = Runner.Start();
@@ -39,6 +43,21 @@ namespace EJExtension.Tests
                 Host.Answers.Enqueue(answer);
             }
             return Runner.Run(command);
+        }
+
+        public string LastMessage
+        {
+            get { return Host.MessageBoxes.Last().Text; }
+        }
+
+        public string[] Sheets
+        {
+            get { return Runner.Invoke(() => Host.Spreadsheet.Workbook.SheetList.Select(s => s.Name).ToArray()); }
+        }
+
+        public bool WindowOpen(string typeName)
+        {
+            return Runner.Invoke(() => Host.OpenWindows().Any(w => w.GetType().Name == typeName));
         }
 
         public RibbonControlState Control(string id)

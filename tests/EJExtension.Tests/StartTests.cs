@@ -20,7 +20,7 @@ namespace EJExtension.Tests
                 Assert.Equal("Journals", ribbon.Get("EJ").Label);
                 Assert.Equal(4, ribbon.Controls.Count(c => c.Kind == RibbonControlKind.Group));
                 var buttons = ribbon.Controls.Where(c => c.Kind == RibbonControlKind.Button).ToList();
-                Assert.Equal(12, buttons.Count);
+                Assert.Equal(13, buttons.Count);
                 Assert.Equal(new[] { "EJ_BUTTON_ID_ADHOC_CREATE" }, buttons.Where(b => b.Enabled).Select(b => b.Id));
                 Assert.Equal("Save", session.Control("save").Label);
                 Assert.False(session.Control("GROUP_ID_JRNL_DETAILS").Visible);
