@@ -65,6 +65,8 @@ namespace EJExtension.Tests
                 Assert.True(sheet.IsRowHidden(1));
                 Assert.True(sheet.IsColumnHidden(1));
                 Assert.Equal("Description", sheet.GetValue(2, 2));
+                Assert.Equal("Balancing Account", sheet.GetValue(3, 2));
+                Assert.Equal("Journal Date", sheet.GetValue(2, 4));
                 Assert.Equal("Entity", sheet.GetValue(5, 2));
                 Assert.Equal("Account", sheet.GetValue(10, 2));
                 Assert.Equal(6001.0, sheet.GetValue(11, 1));
