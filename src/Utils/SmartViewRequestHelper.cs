@@ -26,22 +26,8 @@ namespace Oracle.SmartView.SDMExtension.Utils {
         ///   carries the server's description as its message.
         /// </summary>
         public static object SendXMLRequest(SVConnection connection, object request, Type responseType) {
-            if (connection == null) {
-                throw new ArgumentNullException("connection");
-            }
-            if (request == null) {
-                throw new ArgumentNullException("request");
-            }
-            if (responseType == null) {
-                throw new ArgumentNullException("responseType");
-            }
-
             var body = Serialize(request);
             var reply = Post(connection.URL, body);
-
-            if (reply == null || reply.Length == 0) {
-                throw new SVPException("The server sent an empty reply to " + request.GetType().Name + ".");
-            }
 
             if (EXCEPTION_ROOT.Equals(GetRootName(reply))) {
                 throw new SVPException((SVPExceptionRes)Deserialize(reply, typeof(SVPExceptionRes)));
@@ -156,10 +142,6 @@ namespace Oracle.SmartView.SDMExtension.Utils {
     /// </summary>
     public class SVPException : Exception {
         private readonly SVPExceptionRes _response;
-
-        public SVPException(string message)
-            : base(message) {
-        }
 
         public SVPException(SVPExceptionRes response)
             : base(GetMessage(response)) {
