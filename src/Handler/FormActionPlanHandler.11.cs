@@ -16,7 +16,15 @@ namespace Oracle.SmartView.SDMExtension.Handler
         /// </summary>
         public void LoadFormInstanceSection(string formInstanceId, string sectionId, bool showConfirmDialog, bool reserved)
         {
-            if (showConfirmDialog && m_SectionDataByName != null && m_SectionDataByName.Count > 0)
+            bool formSheetsOpen = false;
+            foreach (Worksheet sheet in m_ExcelApp.ActiveWorkbook.Worksheets)
+            {
+                foreach (CustomProperty customProperty in sheet.CustomProperties)
+                {
+                    formSheetsOpen |= customProperty.Name.Equals("IsFormInstanceWorksheet");
+                }
+            }
+            if (showConfirmDialog && formSheetsOpen)
             {
                 if (MessageBox.Show(m_SDMResourceBundle.GetString("DELETE_SHEET_CONFIRMATION"),
                     m_SDMResourceBundle.GetString("REMOVE_SHEET_CONFIRM_DILOG_TITLE"),

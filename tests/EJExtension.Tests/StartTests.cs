@@ -98,6 +98,10 @@ namespace EJExtension.Tests
                 Assert.Equal(2100.0, sheet.GetValue(2, 4));
                 Assert.Equal(800.0, sheet.GetValue(5, 3));
                 Assert.Equal(": JE-1002", session.Control("LABEL_ID_JRNLID_VAL").Label);
+
+                session.Run("open 1001", "No");
+                Assert.Equal("Do you want to delete the sheet?", session.LastMessage);
+                Assert.Equal("Accruals", session.Sheet.Name);
             }
         }
     }
