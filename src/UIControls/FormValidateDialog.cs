@@ -14,9 +14,6 @@ namespace Oracle.SmartView.SDMExtension.UIControls
     /// </summary>
     public partial class FormValidateDialog : Form
     {
-        private long m_FormInstanceId;
-        private bool m_SubmitFailed;
-
         public FormValidateDialog()
         {
             InitializeComponent();
@@ -38,8 +35,6 @@ namespace Oracle.SmartView.SDMExtension.UIControls
         {
             InitializeComponent();
 
-            m_FormInstanceId = formInstanceId;
-            m_SubmitFailed = submitFailed;
             // The listener is set before navigating so the page can reach it as soon as it loads.
             FormValidateContainer.ObjectForScripting = new FormValidateListener(this);
 
@@ -57,16 +52,6 @@ namespace Oracle.SmartView.SDMExtension.UIControls
             // Passing post data makes this a POST. The token line is sent both as the body and,
             // after Content-Type, as an extra request header.
             FormValidateContainer.Navigate(formValidateURL, null, Encoding.UTF8.GetBytes(postData), "Content-Type: application/x-www-form-urlencoded" + Environment.NewLine + postData);
-        }
-
-        public long FormInstanceId
-        {
-            get { return m_FormInstanceId; }
-        }
-
-        public bool SubmitFailed
-        {
-            get { return m_SubmitFailed; }
         }
 
         /// <summary>

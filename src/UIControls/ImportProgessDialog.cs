@@ -38,11 +38,6 @@ namespace Oracle.SmartView.SDMExtension.UIControls
             get { return m_HasErrors; }
         }
 
-        public long JobId
-        {
-            get { return m_JobId; }
-        }
-
         private void ImportProgessDialog_Shown(object sender, EventArgs e)
         {
             // Polling starts only once the dialog is on screen, so the first status is shown in it.

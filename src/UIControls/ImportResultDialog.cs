@@ -14,7 +14,6 @@ namespace Oracle.SmartView.SDMExtension.UIControls
     /// </summary>
     public partial class ImportResultDialog : Form
     {
-        private long m_JobId;
 
         public ImportResultDialog()
         {
@@ -25,7 +24,6 @@ namespace Oracle.SmartView.SDMExtension.UIControls
         {
             InitializeComponent();
 
-            m_JobId = jobId;
             // The listener is set before navigating so the page can reach it as soon as it loads.
             ImportResultContainer.ObjectForScripting = new ImportResultListener(this);
 
@@ -42,11 +40,6 @@ namespace Oracle.SmartView.SDMExtension.UIControls
             // Passing post data makes this a POST. The token line is sent both as the body and,
             // after Content-Type, as an extra request header.
             ImportResultContainer.Navigate(importResultURL, null, Encoding.UTF8.GetBytes(postData), "Content-Type: application/x-www-form-urlencoded" + Environment.NewLine + postData);
-        }
-
-        public long JobId
-        {
-            get { return m_JobId; }
         }
 
         /// <summary>
