@@ -44,6 +44,9 @@ namespace EJStubs
         private const string DATE_TIME_FORMAT = "yyyy-MM-dd HH:mm:ss";
         private const string SUMMARY_DELIMITER = "|";
 
+        /// <summary>The one user the replacement serves: the owner of the worklist.</summary>
+        public const string USER = "Pat Preparer";
+
         private static readonly string[] StatusNames = { STATUS_OPEN, STATUS_SUBMITTED, STATUS_APPROVED, STATUS_POSTED, STATUS_CLOSED };
 
         private readonly object m_Lock = new object();
@@ -77,7 +80,8 @@ namespace EJStubs
             public string Description;
             public string Status;
             public bool Adhoc;
-            public bool Claimed;
+            // Who claimed the journal; null when unclaimed
+            public string ClaimedBy;
             public string Preparer;
             public string Year;
             public string Period;
@@ -179,7 +183,7 @@ namespace EJStubs
                 Description = seed.Description,
                 Status = seed.Status,
                 Adhoc = seed.Adhoc,
-                Claimed = seed.Claimed,
+                ClaimedBy = seed.ClaimedBy,
                 Preparer = seed.Preparer,
                 Year = seed.Year,
                 Period = seed.Period,
@@ -294,7 +298,7 @@ namespace EJStubs
                     formId = journal.Form.Id.ToString(CultureInfo.InvariantCulture),
                     description = journal.Description,
                     toolTip = journal.Name + ", " + journal.Status + (journal.Adhoc ? ", ad hoc" : "") +
-                        (journal.Claimed ? ", claimed" : "") + ", prepared by " + journal.Preparer,
+                        (journal.ClaimedBy != null ? ", claimed" : "") + ", prepared by " + journal.Preparer,
                 });
             }
             return new GetUserWorkListRes { userWorkList = list.ToArray() };
@@ -359,11 +363,11 @@ namespace EJStubs
             res.canInsertSpecified = true;
             res.canDelete = editable;
             res.canDeleteSpecified = true;
-            res.canClaim = journal.Status == STATUS_SUBMITTED && !journal.Claimed;
+            res.canClaim = journal.Status == STATUS_SUBMITTED && journal.ClaimedBy != USER;
             res.canClaimSpecified = true;
-            res.canRelease = journal.Status == STATUS_SUBMITTED && journal.Claimed;
+            res.canRelease = journal.Status == STATUS_SUBMITTED && journal.ClaimedBy == USER;
             res.canReleaseSpecified = true;
-            res.isClaimed = journal.Claimed;
+            res.isClaimed = journal.ClaimedBy != null;
             res.isClaimedSpecified = true;
             res.canPerformAction = res.canSave || res.canSubmit || res.canApprove || res.canReject || res.canPost || res.canClaim || res.canRelease;
             res.canPerformActionSpecified = true;
@@ -866,7 +870,7 @@ namespace EJStubs
                         return Refuse(journal, "only a submitted journal can be approved.");
                     }
                     journal.Status = STATUS_APPROVED;
-                    journal.Claimed = false;
+                    journal.ClaimedBy = null;
                     return Done(journal);
                 case WorkflowAction.Reject:
                     if (journal.Status != STATUS_SUBMITTED && journal.Status != STATUS_APPROVED)
@@ -874,7 +878,7 @@ namespace EJStubs
                         return Refuse(journal, "only a submitted or approved journal can be rejected.");
                     }
                     journal.Status = STATUS_OPEN;
-                    journal.Claimed = false;
+                    journal.ClaimedBy = null;
                     return Done(journal);
                 case WorkflowAction.Post:
                     if (journal.Status != STATUS_APPROVED)
@@ -889,14 +893,14 @@ namespace EJStubs
                     {
                         return Refuse(journal, "only a submitted journal can be claimed.");
                     }
-                    journal.Claimed = true;
+                    journal.ClaimedBy = USER;
                     return Done(journal);
                 case WorkflowAction.Release:
-                    if (journal.Status != STATUS_SUBMITTED || !journal.Claimed)
+                    if (journal.Status != STATUS_SUBMITTED || journal.ClaimedBy != USER)
                     {
-                        return Refuse(journal, "only a claimed journal can be released.");
+                        return Refuse(journal, "only a journal you claimed can be released.");
                     }
-                    journal.Claimed = false;
+                    journal.ClaimedBy = null;
                     return Done(journal);
                 case WorkflowAction.ForceClose:
                     if (journal.Status == STATUS_CLOSED)
@@ -904,7 +908,7 @@ namespace EJStubs
                         return Refuse(journal, "it is closed already.");
                     }
                     journal.Status = STATUS_CLOSED;
-                    journal.Claimed = false;
+                    journal.ClaimedBy = null;
                     return Done(journal);
                 case WorkflowAction.DeleteInstance:
                     if (!journal.Adhoc)
@@ -956,7 +960,7 @@ namespace EJStubs
                 };
             }
             journal.Status = STATUS_SUBMITTED;
-            journal.Claimed = false;
+            journal.ClaimedBy = null;
             return Done(journal);
         }
 
@@ -972,7 +976,7 @@ namespace EJStubs
                 status = false,
                 accessible = IsAccessible(journal),
                 statusCode = "Refused",
-                message = "Journal " + journal.Name + " is " + journal.Status + (journal.Claimed ? " (claimed)" : "") + "; " + reason,
+                message = "Journal " + journal.Name + " is " + journal.Status + (journal.ClaimedBy != null ? " (claimed)" : "") + "; " + reason,
             };
         }
 

@@ -186,8 +186,9 @@ namespace EJStubs
         [XmlAttribute("adhoc")]
         public bool Adhoc;
 
-        [XmlAttribute("claimed")]
-        public bool Claimed;
+        /// <summary>Who has claimed the journal; unclaimed when absent.</summary>
+        [XmlAttribute("claimedBy")]
+        public string ClaimedBy;
 
         [XmlAttribute("preparer")]
         public string Preparer;

@@ -50,6 +50,11 @@ namespace EJExtension.Tests
                 AssertRefused(session, "G11", "The calculation column is read-only.");
                 Assert.Contains("editing $E$11", session.Run("dblclick E11"));
                 Assert.Contains("editing $C$2", session.Run("dblclick C2"));
+
+                session.Run("open 1007", "Yes");
+                AssertRefused(session, "B30", "The section is read-only.");
+                session.Run("select B30");
+                Assert.Contains("used range $A$1:$E$3", session.Run("show"));
             }
         }
 
@@ -72,7 +77,8 @@ namespace EJExtension.Tests
             {
                 session.Run("open 1002");
                 AssertRefused(session, "B3", "You cannot modify a column name.");
-                AssertRefused(session, "C10", "You cannot enter data outside the table.");
+                AssertRefused(session, "C11", "You cannot enter data outside the table.");
+                AssertRefused(session, "C10", "The calculation column is read-only.");
                 AssertRefused(session, "C1", "The column is read-only.");
                 Assert.Contains("editing $C$5", session.Run("dblclick C5"));
             }

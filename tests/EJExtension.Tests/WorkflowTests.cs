@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
 using AddinHost;
-using Oracle.SmartView.SDMExtension.Handler;
 using Oracle.SmartView.SDMExtension.UIControls;
 using Xunit;
 
@@ -87,16 +86,15 @@ namespace EJExtension.Tests
             using (var session = new HostSession())
             {
                 session.Run("open 1004");
-                session.Run("click Claim", "");
-                Assert.Contains("Submitted, claimed", session.Run("tree"));
-                Assert.True(session.Control("Release").Enabled);
-                Assert.False(session.Control("Claim").Enabled);
-
                 int requests = session.ServerLog.ToString().Split('\n').Length;
-                session.Host.Answers.Enqueue("No");
-                session.Runner.Invoke(() => FormActionPlanHandler.GetInstance().Claim());
+                session.Run("click Claim", "No");
                 Assert.Equal("This journal is already claimed. Do you want to claim it anyway?", session.LastMessage);
                 Assert.Equal(requests, session.ServerLog.ToString().Split('\n').Length);
+
+                session.Run("click Claim", "Yes", "");
+                Assert.Equal(Success, session.LastMessage);
+                Assert.True(session.Control("Release").Enabled);
+                Assert.False(session.Control("Claim").Enabled);
 
                 session.Run("click Release", "");
                 Assert.Equal(Success, session.LastMessage);
