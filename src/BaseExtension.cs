@@ -283,8 +283,7 @@ namespace Oracle.SmartView.SDMExtension
             {
                 var key = param.Key;
                 var value = param.Value;
-                // Parameters are appended as they are, without URL encoding.
-                url.Append("&").Append(key).Append("=").Append(value);
+                url.Append("&").Append(Uri.EscapeDataString(key)).Append("=").Append(Uri.EscapeDataString(value));
             }
 
             // AppId always comes last, after any caller parameters.
@@ -308,6 +307,11 @@ namespace Oracle.SmartView.SDMExtension
 
         private void DeleteSheets(string sheetPropName)
         {
+            // With no workbook open there is no sheet to delete.
+            if (m_ExcelApp.ActiveWorkbook == null)
+            {
+                return;
+            }
             // Alerts are turned off so Excel does not ask for confirmation on each delete. If an
             // exception occurs before the end, they stay off.
             m_ExcelApp.DisplayAlerts = false;

@@ -52,7 +52,7 @@ namespace Oracle.SmartView.SDMExtension
             catch (Exception ex)
             {
                 // On a conversion failure the user sees the message and null is returned.
-                MessageBox.Show("EXCEPTION_GET_CONNECTION_HOOK" + ex.Message);
+                MessageBox.Show(ResourceBundle.GetInstance().GetString("EXCEPTION_GET_CONNECTION_HOOK") + ex.Message);
             }
             return null;
         }

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.VisualBasic.Compatibility.VB6;
+using Oracle.SmartView.SDMExtension.Utils;
 using stdole;
 
 namespace Oracle.SmartView.SDMExtension.Common
@@ -81,7 +82,7 @@ namespace Oracle.SmartView.SDMExtension.Common
 			}
 			catch (Exception ex)
 			{
-				MessageBox.Show("EXCEPTION_GET_CONNECTION_HOOK" + ex.Message);
+				MessageBox.Show(ResourceBundle.GetInstance().GetString("EXCEPTION_GET_CONNECTION_HOOK") + ex.Message);
 			}
 			// Reached only when the conversion throws; callers then get a null picture.
 			return null;

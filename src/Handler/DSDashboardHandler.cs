@@ -101,8 +101,8 @@ namespace Oracle.SmartView.SDMExtension.Handler
             try
             {
                 m_ExcelApp.ScreenUpdating = false;
-                // Screen updates and recalculation are turned off during bulk writes and restored
-                // in the finally block even if loading fails.
+                // Screen updates, recalculation and alerts are turned off during bulk writes and
+                // restored in the finally block even if loading fails.
                 m_ExcelApp.Calculation = XlCalculation.xlCalculationManual;
                 int rowCount = 1;
                 int colCount = 1;
@@ -184,8 +184,8 @@ namespace Oracle.SmartView.SDMExtension.Handler
             {
                 m_ExcelApp.ScreenUpdating = true;
                 m_ExcelApp.Calculation = XlCalculation.xlCalculationAutomatic;
+                m_ExcelApp.DisplayAlerts = true;
             }
-            m_ExcelApp.DisplayAlerts = false;
             // Ribbon icons are disabled once the dashboard sheet is shown.
             FormActionPlanHandler.GetInstance().DisableRibonIcons();
         }

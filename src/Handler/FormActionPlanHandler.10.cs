@@ -60,7 +60,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             Range usedRange = sheet.UsedRange;
             int totalRow = 0;
             int totalColumn = 0;
-            totalRow = usedRange.EntireRow.Count;
+            totalRow = usedRange.Row + usedRange.EntireRow.Count - 1;
             totalColumn = columns.Length;
 
             // Each form record occupies one worksheet column; the record count comes from

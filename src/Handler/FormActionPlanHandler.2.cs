@@ -31,9 +31,11 @@ namespace Oracle.SmartView.SDMExtension.Handler
                 // a trailing partial row is dropped by integer division.
                 totalRows = rows.Length / totalColumns;
 
-                // Add throws if this sheet already has a count, so a second summary table on the
-                // same sheet fails here.
-                m_SheetNameToSummaryRowCount.Add(ws.Name, totalRows);
+                // A second summary table on the same sheet adds its rows plus the two rows between
+                // the tables to the count, so the count still spans every summary block.
+                int summaryRowCount;
+                m_SheetNameToSummaryRowCount[ws.Name] = m_SheetNameToSummaryRowCount.TryGetValue(ws.Name, out summaryRowCount)
+                    ? summaryRowCount + 2 + totalRows : totalRows;
                 
                 // Each table reserves its rows plus a header and one spacer, so the next table on
                 // the sheet starts at iRow + totalRows + 2. With 5 rows starting at row 1, the
@@ -203,6 +205,8 @@ namespace Oracle.SmartView.SDMExtension.Handler
 
             FAPSectionColumn[] theColumns = dataEntryTable.fapSectionColumn;
             int iColumn = 0;
+            // FormulaLocal reads arguments apart with the culture's list separator.
+            String listSeparator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
             // With no data rows (startRow not below endRow) no formulas or column widths are
             // written, but the row below endRow is still styled as a totals row.
             if (startRow < endRow)
@@ -224,8 +228,8 @@ namespace Oracle.SmartView.SDMExtension.Handler
                             // IF/COUNTA guard leaves the total empty instead of 0 when the range
                             // has no entries.
                             String sumFormula = "=" + m_FunctionList["IF"] + "(" +
-                                                  m_FunctionList["COUNTA"] + "(" + rangeName + ") <> 0 , +" +
-                                                  m_FunctionList["SUM"] + "(" + rangeName + "),\"\")";
+                                                  m_FunctionList["COUNTA"] + "(" + rangeName + ") <> 0 " + listSeparator + " +" +
+                                                  m_FunctionList["SUM"] + "(" + rangeName + ")" + listSeparator + "\"\")";
                             dmTaskWorkSheet.Cells[endRow + 1, iColumn].FormulaLocal = sumFormula.ToString();
                             break;
                         case TotalMethod.Average:
@@ -236,7 +240,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                             String avgFormula = "=" + m_FunctionList["ROUND"] +
                                 "(" + m_FunctionList["SUM"] + "(" + rangeName + ")/(" +
                                 m_FunctionList["COUNT"] + "(" + rangeName + ")+" +
-                                m_FunctionList["COUNTBLANK"] + "(" + rangeName + "))," +
+                                m_FunctionList["COUNTBLANK"] + "(" + rangeName + "))" + listSeparator +
                                 (column.decimalPlacesSpecified ? column.decimalPlaces : 0) + ")";
                             dmTaskWorkSheet.Cells[endRow + 1, iColumn].FormulaLocal = avgFormula.ToString();
                             break;

@@ -79,13 +79,14 @@ namespace Oracle.SmartView.SDMExtension.Handler
                         format = col.format;
                         if (format == null)
                         {
-                            range.NumberFormat = DATE_TIME_FORMAT;
+                            range.NumberFormat = DATE_TIME_FORMAT.Substring(0, DATE_TIME_FORMAT.Length - 1);
                             col.format =DATE_TIME_FORMAT;
                         }
                         else
                         {
-                            // A supplied DateTime format has its last character dropped before
-                            // being applied, so a format of length zero would throw here.
+                            // A stored DateTime format, the default included, has its last character
+                            // dropped before being applied, so a format of length zero would throw
+                            // here.
                             range.NumberFormat = format.Substring(0, format.Length - 1);
                         }
                         range.EntireColumn.WrapText = false;
@@ -175,10 +176,10 @@ namespace Oracle.SmartView.SDMExtension.Handler
             // rows light gray, using localized function names from m_FunctionList.
             tableRange.FormatConditions.Add(Excel.XlFormatConditionType.xlExpression, Excel.XlFormatConditionOperator.xlEqual
                                                             , "=" + m_FunctionList["MOD"] + "(" + m_FunctionList["ROW"] + "()" + listSeparator + "2) = 0").Interior.Color
-                                                            = Color.LightBlue.ToArgb();
+                                                            = ColorTranslator.ToOle(Color.LightBlue);
             tableRange.FormatConditions.Add(Excel.XlFormatConditionType.xlExpression, Excel.XlFormatConditionOperator.xlEqual
                                                             , "=" + m_FunctionList["MOD"] + "(" + m_FunctionList["ROW"] + "()" + listSeparator + "2) = 1").Interior.Color
-                                                            = Color.LightGray.ToArgb();
+                                                            = ColorTranslator.ToOle(Color.LightGray);
         }
     }    
 }

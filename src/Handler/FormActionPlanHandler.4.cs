@@ -81,12 +81,13 @@ namespace Oracle.SmartView.SDMExtension.Handler
                         format = column.format;
                         if (format == null)
                         {
-                            range.NumberFormat = DATE_TIME_FORMAT;
+                            range.NumberFormat = DATE_TIME_FORMAT.Substring(0, DATE_TIME_FORMAT.Length - 1);
                             column.format = DATE_TIME_FORMAT;
                         }
                         else
                         {
-                            // A stored date-time format is applied without its last character.
+                            // A stored date-time format, the default included, is applied without
+                            // its last character.
                             range.NumberFormat = format.Substring(0, format.Length - 1);
                         }
                         range.EntireColumn.WrapText = false;
@@ -126,11 +127,11 @@ namespace Oracle.SmartView.SDMExtension.Handler
                     //Assign a new Proxy Id if the cell value is null.
                     for (int colIndx = startCol; colIndx < endCol + 1; colIndx++)
                     {
-                        if (sheet.Cells[startRow, colIndx].value == null || sheet.Cells[startRow, colIndx].value == 0)
+                        if (sheet.Cells[indx, colIndx].value == null || sheet.Cells[indx, colIndx].value == 0)
                         {
                             // Each new proxy id takes the current counter value, and the counter
                             // then drops by one, so ids handed out in a session never repeat.
-                            sheet.Cells[startRow, colIndx] = proxyDynamicIdCount--;
+                            sheet.Cells[indx, colIndx] = proxyDynamicIdCount--;
                         }
                     }
                 }
@@ -145,10 +146,10 @@ namespace Oracle.SmartView.SDMExtension.Handler
             // it is gray.
             tableRange.FormatConditions.Add(Microsoft.Office.Interop.Excel.XlFormatConditionType.xlExpression,
                 XlFormatConditionOperator.xlEqual, "="+m_FunctionList["MOD"]+"("+m_FunctionList["COLUMN"]+"()"+listSapreator+"2) = 0")
-                .Interior.Color = Color.LightBlue.ToArgb();
+                .Interior.Color = ColorTranslator.ToOle(Color.LightBlue);
             tableRange.FormatConditions.Add(Microsoft.Office.Interop.Excel.XlFormatConditionType.xlExpression,
                 XlFormatConditionOperator.xlEqual, "=" + m_FunctionList["MOD"] + "(" + m_FunctionList["COLUMN"] + "()" + listSapreator + "2) = 1")
-                .Interior.Color = Color.LightGray.ToArgb();
+                .Interior.Color = ColorTranslator.ToOle(Color.LightGray);
         }
 
         /// <summary>
@@ -355,7 +356,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             {
                 return;
             }
-            PopulateNonTabularDefaultValue(sheet.Name, startColumn1, endRow);
+            PopulateNonTabularDefaultValue(sheet.Name, startColumn1 + 1, endRow);
             // Example: with 0 columns covered and endRow 5, startColumn1 is 2, the count becomes
             // 3, and columns 3 to 5 are formatted. The count is stored before formatting, so a
             // repeat selection of the same area returns early.

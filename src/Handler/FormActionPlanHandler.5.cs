@@ -108,7 +108,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             {
                 // Only rows beyond the used range are refused in a view-only section;
                 // double-clicks inside the used range continue to the checks below.
-                int rowCount = sheet.UsedRange.EntireRow.Count;
+                int rowCount = sheet.UsedRange.Row + sheet.UsedRange.EntireRow.Count - 1;
                 if (rowIndex > rowCount)
                 {
                     System.Windows.Forms.MessageBox.Show(m_SDMResourceBundle.GetString("READ_ONLY_SECTION"), GetMessageBoxTitle());
@@ -127,7 +127,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                 // The totaling row is the last used row, or the one before it when a total
                 // validation row follows; for example with 20 used rows and validation present,
                 // row 19 totals and row 20 validates.
-                int rowCount = sheet.UsedRange.EntireRow.Count;
+                int rowCount = sheet.UsedRange.Row + sheet.UsedRange.EntireRow.Count - 1;
                 int totalingRow = 0, totalValidationRow = 0;
                 bool isTotalValidationPresent = IsTotalValidationPresent(m_SectionDataByName[sheet.Name].fapSectionColumn);
                 if (isTotalValidationPresent)
@@ -277,6 +277,12 @@ namespace Oracle.SmartView.SDMExtension.Handler
             {
                 System.Windows.Forms.MessageBox.Show(m_SDMResourceBundle.GetString("READ_ONLY_COLUMN"), GetMessageBoxTitle());
                 return cancel = true;
+            }
+            // Rows at or above maxRowCount hold no section field; the cells the summary check let
+            // through there stay open, as in the tabular layout.
+            if (rowIndex <= maxRowCount)
+            {
+                return cancel;
             }
             // In non-tabular layout the read-only and calculated flags are looked up by row index,
             // because fields run down the sheet rather than across it.

@@ -41,9 +41,9 @@ namespace Oracle.SmartView.SDMExtension.Handler
             Excel.Range usedRange = sheet.UsedRange;
             int totalRow = 0;
             if (foundTotal)
-                totalRow = usedRange.EntireRow.Count - 1;
+                totalRow = usedRange.Row + usedRange.EntireRow.Count - 2;
             else
-                totalRow = usedRange.EntireRow.Count;
+                totalRow = usedRange.Row + usedRange.EntireRow.Count - 1;
 
             if(IsTotalValidationPresent(fapSectionColumnList))
                 totalRow -= 1;

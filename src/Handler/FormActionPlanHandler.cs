@@ -303,7 +303,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                     //Starting Col Index for Header
                     int hdHtmlColIndex = 2;
                     ws.Cells[hdHtmlRowIndex, hdHtmlColIndex] = column.colDesc;
-                    ws.Cells[hdHtmlRowIndex, hdHtmlColIndex + 1] = ((column.colValues == null) ? "" : column.colValues[0]);
+                    ws.Cells[hdHtmlRowIndex, hdHtmlColIndex + 1] = ((column.colValues == null || column.colValues.Length == 0) ? "" : column.colValues[0]);
                     FormatHeaderTableHeader(ws, hdHtmlRowIndex, hdHtmlColIndex);
                     FormatHeaderTableData(ws, column, hdHtmlRowIndex, hdHtmlColIndex + 1);
 
@@ -357,7 +357,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                     if (_secondColIndex > m_maxHeaderColCount)
                         m_maxHeaderColCount = _secondColIndex;
 
-                    ws.Cells[colWriterRow, _secondColIndex] = ((column.colValues == null) ? "" : column.colValues[0]);
+                    ws.Cells[colWriterRow, _secondColIndex] = ((column.colValues == null || column.colValues.Length == 0) ? "" : column.colValues[0]);
 
                     if (column.useDefaultValue)
                     {

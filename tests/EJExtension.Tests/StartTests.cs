@@ -1,5 +1,9 @@
+using System;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using AddinHost;
+using Oracle.SmartView.ExtensionHelper;
 using Xunit;
 
 namespace EJExtension.Tests
@@ -24,6 +28,7 @@ namespace EJExtension.Tests
                 Assert.Equal(new[] { "EJ_BUTTON_ID_ADHOC_CREATE" }, buttons.Where(b => b.Enabled).Select(b => b.Id));
                 Assert.Equal("Save", session.Control("save").Label);
                 Assert.False(session.Control("GROUP_ID_JRNL_DETAILS").Visible);
+                Assert.Equal(new Version(16, 0), session.Runner.Invoke(() => new OfficeInformation().OfficeVersion));
             }
         }
 
@@ -81,6 +86,13 @@ namespace EJExtension.Tests
                 Assert.True(session.Control("save").Enabled);
                 Assert.True(session.Control("SubmitData").Enabled);
                 Assert.False(session.Control("Approve").Enabled);
+
+                session.Runner.Invoke(() =>
+                {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                    session.Host.Run("click Refresh");
+                });
+                Assert.Equal("=IF(COUNTA(E11:E13) <> 0 ; +SUM(E11:E13);\"\")", session.Sheet.GetFormula(14, 5));
             }
         }
 

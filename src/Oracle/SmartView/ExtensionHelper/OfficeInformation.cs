@@ -53,8 +53,8 @@ namespace Oracle.SmartView.ExtensionHelper
             get
             {
                 // The version is read once and cached; until an application object exists, every
-                // call returns NoVersion.
-                if (officeApplicationVersion == NoVersion && OfficeApplication != null)
+                // call returns NoVersion. Reading the type first fetches the application object.
+                if (officeApplicationVersion == NoVersion && OfficeApplicationType != OfficeApplications.None && OfficeApplication != null)
                 {
                     var applicationVersion = string.Empty;
 
