@@ -125,8 +125,8 @@ namespace Oracle.SmartView.SDMExtension.Handler
             if (totalingPresent)
             {
                 // The totaling row is the last used row, or the one before it when a total
-                // validation row follows; for example with 20 used rows and validation present,
-                // row 19 totals and row 20 validates.
+                // validation row follows; for example with the used range ending at row 20 and
+                // validation present, row 19 totals and row 20 validates.
                 int rowCount = sheet.UsedRange.Row + sheet.UsedRange.EntireRow.Count - 1;
                 int totalingRow = 0, totalValidationRow = 0;
                 bool isTotalValidationPresent = IsTotalValidationPresent(m_SectionDataByName[sheet.Name].fapSectionColumn);
