@@ -234,10 +234,10 @@ namespace Oracle.SmartView.SDMExtension.Handler
         /// <returns></returns>
         protected RibbonGroup CreateRibbonGroup(string groupId)
         {
-            string tagId = GetTabID();
+            string tabId = GetTabID();
             RibbonGroup rg = new RibbonGroup();
-            rg.groupID = tagId + "_" + groupId;
-            rg.tabID = tagId;
+            rg.groupID = tabId + "_" + groupId;
+            rg.tabID = tabId;
             // Recorded with the controls, so that invalidating them also has the host read the
             // group's visibility again.
             this.m_LstButtonId.Add(rg.groupID);

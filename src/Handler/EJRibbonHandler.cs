@@ -179,8 +179,8 @@ namespace Oracle.SmartView.SDMExtension.Handler
             {
                 return;
             }
-            NewAdhocDialog m_NewAdhocDialog = new NewAdhocDialog(m_Extension);
-            m_NewAdhocDialog.Show();
+            NewAdhocDialog newAdhocDialog = new NewAdhocDialog(m_Extension);
+            newAdhocDialog.Show();
         }
 
         public override void OnValidateClick()
@@ -205,9 +205,9 @@ namespace Oracle.SmartView.SDMExtension.Handler
 
         private bool ShowConfirmationMessageForDeleteAdhoc()
         {
-            ResourceBundle m_SDMResourceBundle = ResourceBundle.GetInstance();
+            ResourceBundle resourceBundle = ResourceBundle.GetInstance();
             if (System.Windows.Forms.MessageBox.Show(m_Extension.GetBundleString("DELETE_ADHOC_CONFIRMATION"),
-                m_SDMResourceBundle.GetString("DELETE"),
+                resourceBundle.GetString("DELETE"),
                 System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Warning)
                         == System.Windows.Forms.DialogResult.No)
             {

@@ -85,7 +85,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
         /// </summary>
         /// <param name="col">FAPSectionColumn</param>
         /// <param name="secData">FAPSectionData</param>
-        public FormSectionColumn CreateFormSectionColumnr(FAPSectionColumn col, FAPSectionData secData)
+        public FormSectionColumn CreateFormSectionColumn(FAPSectionColumn col, FAPSectionData secData)
         {
             FormSectionColumn objProp = new FormSectionColumn();
             // Each value is copied together with its Specified flag so that optional fields

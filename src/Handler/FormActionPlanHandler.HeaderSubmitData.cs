@@ -27,7 +27,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             {
                 if (!ColumnType.DynamicDataId.Equals(cell.colType))
                 {
-                    formSectionData.formSectionColumn[shiftId] = CreateFormSectionColumnr(cell, fapSectionData);
+                    formSectionData.formSectionColumn[shiftId] = CreateFormSectionColumn(cell, fapSectionData);
                     shiftId++;
                 }
             }

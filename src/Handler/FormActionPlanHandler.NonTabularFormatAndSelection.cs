@@ -191,34 +191,34 @@ namespace Oracle.SmartView.SDMExtension.Handler
             FAPSectionColumn[] columns = m_SectionDataByName[sheetName].fapSectionColumn;
             Workbook workBook = m_ExcelApp.ActiveWorkbook;
             Worksheet sheet = workBook.ActiveSheet;
-            int colCount = 0;
+            int rowIndex = 0;
 
             if (m_HeaderSectionData != null)
             {
-                // colCount is a sheet row index. It skips the header rows plus one spacer row, and
-                // the summary rows plus two more. Example: 3 header rows and 4 summary rows give 4
-                // + 4 + 2 = 10, so the first section column sits on row 11.
-                colCount = m_maxHeaderRowCount + 1;
+                // rowIndex skips the header rows plus one spacer row, and the summary rows plus two
+                // more. Example: 3 header rows and 4 summary rows give 4 + 4 + 2 = 10, so the first
+                // section column sits on row 11.
+                rowIndex = m_maxHeaderRowCount + 1;
             }
 
             if (m_SectionDataByName[sheetName].summaryTablePresent)
             {
-                colCount = colCount + m_SheetNameToSummaryRowCount[sheetName] + 2;
+                rowIndex = rowIndex + m_SheetNameToSummaryRowCount[sheetName] + 2;
 
             }
 
             foreach(FAPSectionColumn column in columns)
             {
-                colCount++;
+                rowIndex++;
                 if (column.useDefaultValue)
                 {
-                    for (int row = startCol; row <= endCol; row++)
+                    for (int col = startCol; col <= endCol; col++)
                     {
                         // Only empty cells receive the default, so values already entered are
                         // kept.
-                        if (sheet.Cells[colCount, row].Value == null)
+                        if (sheet.Cells[rowIndex, col].Value == null)
                         {
-                            sheet.Cells[colCount, row] = column.defaultValue;
+                            sheet.Cells[rowIndex, col] = column.defaultValue;
                         }
                     }
                 }
@@ -301,10 +301,10 @@ namespace Oracle.SmartView.SDMExtension.Handler
         private void BeforeSelectCellNonTabular(Worksheet sheet, Range target)
         {
             Range usedRange = sheet.UsedRange;
-            int endRow;
-            int startRow;
-            int startCol;
-            int endCol;
+            int selectedCol;
+            int selectedRow;
+            int lastUsedRow;
+            int lastUsedCol;
 
             if (m_SectionDataByName[sheet.Name].viewOnlySection || !m_FormInstanceDetail.canSave)
             {
@@ -312,7 +312,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             }
             SDMUtils.IsCellClickedWithInAddress(usedRange.get_Address(true, true, XlReferenceStyle.xlA1, Type.Missing, Type.Missing),
                                                 target.get_Address(true, true, XlReferenceStyle.xlA1, Type.Missing, Type.Missing),
-                                                out endRow, out startRow, out startCol, out endCol);
+                                                out selectedCol, out selectedRow, out lastUsedRow, out lastUsedCol);
             int startRow1 = 0;
             //Start Row of Non Tabular details after Header and Summary tables
             if (m_maxHeaderRowCount != 0)
@@ -322,7 +322,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
 
             // Selections within the header rows are ignored. The summary block is checked next,
             // once its rows have been added to the offset.
-            if (startRow <= startRow1)
+            if (selectedRow <= startRow1)
             {
                 return;
             }
@@ -332,13 +332,13 @@ namespace Oracle.SmartView.SDMExtension.Handler
                 startRow1 = startRow1 + m_SheetNameToSummaryRowCount[sheet.Name] + 2;
             }
 
-            if (startRow <= startRow1)
+            if (selectedRow <= startRow1)
             {
                 return;
             }
 
             // Rows below the last section column do not belong to the form.
-            if (startRow > startRow1 + m_SectionDataByName[sheet.Name].fapSectionColumn.Length || endRow == 0)
+            if (selectedRow > startRow1 + m_SectionDataByName[sheet.Name].fapSectionColumn.Length || selectedCol == 0)
             {
                 return;
             }
@@ -352,16 +352,16 @@ namespace Oracle.SmartView.SDMExtension.Handler
             startColumn1 = 2 + noOfRowsCoveredInNonTab;
 
             //For avoiding generation of dynamic id and default value previosly entered value will be over written .
-            if (endRow <= startColumn1)
+            if (selectedCol <= startColumn1)
             {
                 return;
             }
-            PopulateNonTabularDefaultValue(sheet.Name, startColumn1 + 1, endRow);
-            // Example: with 0 columns covered and endRow 5, startColumn1 is 2, the count becomes
-            // 3, and columns 3 to 5 are formatted. The count is stored before formatting, so a
-            // repeat selection of the same area returns early.
-            m_SheetNameToTotalNonTabularRows[sheet.Name] = noOfRowsCoveredInNonTab + endRow - startColumn1;
-            FormatNonTabularTable(m_SectionDataByName[sheet.Name], startRow1 + 1, startColumn1 + 1, endRow);
+            PopulateNonTabularDefaultValue(sheet.Name, startColumn1 + 1, selectedCol);
+            // Example: with 0 columns covered and selectedCol 5, startColumn1 is 2, the count
+            // becomes 3, and columns 3 to 5 are formatted. The count is stored before formatting,
+            // so a repeat selection of the same area returns early.
+            m_SheetNameToTotalNonTabularRows[sheet.Name] = noOfRowsCoveredInNonTab + selectedCol - startColumn1;
+            FormatNonTabularTable(m_SectionDataByName[sheet.Name], startRow1 + 1, startColumn1 + 1, selectedCol);
         }
 
         /// <summary>
@@ -372,10 +372,10 @@ namespace Oracle.SmartView.SDMExtension.Handler
         private void BeforeSelectCellTabular(Worksheet sheet, Range target)
         {
             Range usedRange = sheet.UsedRange;
-            int endRow;
-            int startRow;
-            int startCol;
-            int endCol;
+            int selectedCol;
+            int selectedRow;
+            int lastUsedRow;
+            int lastUsedCol;
 
             if (m_SectionDataByName[sheet.Name].viewOnlySection || !m_FormInstanceDetail.canSave)
             {
@@ -386,14 +386,13 @@ namespace Oracle.SmartView.SDMExtension.Handler
             // reaches past it.
             if (SDMUtils.IsCellClickedWithInAddress(usedRange.get_Address(true, true, XlReferenceStyle.xlA1, Type.Missing, Type.Missing),
                                                 target.get_Address(true, true, XlReferenceStyle.xlA1, Type.Missing, Type.Missing),
-                                                        out endRow, out startRow, out startCol, out endCol))
+                                                        out selectedCol, out selectedRow, out lastUsedRow, out lastUsedCol))
             {
                 return;
             }
             
-            // A selection that starts past the number of section columns, or a zero start, is
-            // ignored.
-            if (endRow > m_SectionDataByName[sheet.Name].fapSectionColumn.Length || startRow == 0)
+            // A selection in a column past the section's columns, or on no row, is ignored.
+            if (selectedCol > m_SectionDataByName[sheet.Name].fapSectionColumn.Length || selectedRow == 0)
             {
                 return;
             }
@@ -409,37 +408,36 @@ namespace Oracle.SmartView.SDMExtension.Handler
                     // With total validation there are two summary rows (totals, then validation)
                     // below the grid, so the start is moved back one row and both rows are cleared
                     // before the grid grows over them.
-                    startCol--;
-                    ClearTotalMethodsRows(m_SectionDataByName[sheet.Name], startCol, startCol + 1);
+                    lastUsedRow--;
+                    ClearTotalMethodsRows(m_SectionDataByName[sheet.Name], lastUsedRow, lastUsedRow + 1);
                 }
                 //if section contains total and no total validation
                 else
                 {
-                    ClearTotalMethodsRows(m_SectionDataByName[sheet.Name], startCol, startCol);
+                    ClearTotalMethodsRows(m_SectionDataByName[sheet.Name], lastUsedRow, lastUsedRow);
                 }
-                // Within this handler startCol carries the first row to fill and startRow the
-                // last, so the values are passed as row bounds. Defaults, formats and totals must
-                // run in this order so that totals are rebuilt after the new rows hold their
-                // values.
-                PopulateTabularDefaultValue(m_SectionDataByName[sheet.Name], startCol, startRow);
-                FormatTabularTable(m_SectionDataByName[sheet.Name], startCol, startRow);
+                // The new rows run from the first cleared row to the selected row. Defaults,
+                // formats and totals must run in this order so that totals are rebuilt after the
+                // new rows hold their values.
+                PopulateTabularDefaultValue(m_SectionDataByName[sheet.Name], lastUsedRow, selectedRow);
+                FormatTabularTable(m_SectionDataByName[sheet.Name], lastUsedRow, selectedRow);
                 // Totals are rebuilt for the rows from just below the starting row of the sheet
                 // down to the new last row.
-                PopulateTotalMethodsRows(m_SectionDataByName[sheet.Name], m_StartingRow[sheet.Name] + 1, startRow);
+                PopulateTotalMethodsRows(m_SectionDataByName[sheet.Name], m_StartingRow[sheet.Name] + 1, selectedRow);
 
                 if (isTotalValidPresent)
                 {
                     // The validation total goes two rows below the last data row, which leaves the
                     // totals row in between.
-                    PopulateValidationTotal(m_SectionDataByName[sheet.Name], startRow + 2);
+                    PopulateValidationTotal(m_SectionDataByName[sheet.Name], selectedRow + 2);
                 }
             }
             else
             {
                 // Without totals there is no summary row to clear, so the new rows start one past
-                // the reported start.
-                PopulateTabularDefaultValue(m_SectionDataByName[sheet.Name], startCol + 1, startRow);
-                FormatTabularTable(m_SectionDataByName[sheet.Name], startCol + 1, startRow);
+                // the last used row.
+                PopulateTabularDefaultValue(m_SectionDataByName[sheet.Name], lastUsedRow + 1, selectedRow);
+                FormatTabularTable(m_SectionDataByName[sheet.Name], lastUsedRow + 1, selectedRow);
             }
         }
 

@@ -51,7 +51,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             {
                 if (!ColumnType.DynamicDataId.Equals(column.colType))
                 {
-                    sectionDataReq.formSectionColumn[count] = CreateFormSectionColumnr(column, sectionData);
+                    sectionDataReq.formSectionColumn[count] = CreateFormSectionColumn(column, sectionData);
                     count++;
                 }
 
@@ -67,15 +67,15 @@ namespace Oracle.SmartView.SDMExtension.Handler
             // m_SheetNameToTotalNonTabularRows.
             sectionDataReq.formRow = new FormRow[m_SheetNameToTotalNonTabularRows[sheet.Name]];
             // Records start at worksheet column 3, so record n is read from column n + 2.
-            int count1 = 3;
-            int count2 = 0;
-            for (; count1 <= m_SheetNameToTotalNonTabularRows[sheet.Name] + 2; count1++)
+            int recordCol = 3;
+            int recordIndex = 0;
+            for (; recordCol <= m_SheetNameToTotalNonTabularRows[sheet.Name] + 2; recordCol++)
             {
                 FormRow row = new FormRow();
                 // One slot per section column except one, on the assumption that exactly one
                 // column is the DynamicDataId column.
                 row.dataValue = new String[totalColumn - 1];
-                int startColumn = 0;
+                int columnIndex = 0;
                 // Fields run down the sheet, one per row, from the section's starting row to the
                 // last used row.
                 for (int i = m_StartingRow[sheet.Name]; i <= totalRow; i++)
@@ -83,53 +83,53 @@ namespace Oracle.SmartView.SDMExtension.Handler
                     string text = null;
                     // Throws IndexOutOfRangeException if the used range has more rows past the
                     // starting row than the section has columns.
-                    ColumnDataType columnDataType = columns[startColumn].colDataType;
-                    ColumnType columnType = columns[startColumn].colType;
+                    ColumnDataType columnDataType = columns[columnIndex].colDataType;
+                    ColumnType columnType = columns[columnIndex].colType;
                     if (ColumnType.DynamicDataId.Equals(columnType))
                     {
-                        if (sheet.Cells[i, count1].Value != null)
+                        if (sheet.Cells[i, recordCol].Value != null)
                         {
                             // The cast to long needs the cell to hold a boxed long; a double from
                             // Excel fails at run time.
-                            row.dynamicDataId = (long)sheet.Cells[i, count1].Value;
+                            row.dynamicDataId = (long)sheet.Cells[i, recordCol].Value;
                         }
 
-                        startColumn++;
+                        columnIndex++;
                     }
                     else
                     {
-                        if (sheet.Cells[i, count1].Value != null)
+                        if (sheet.Cells[i, recordCol].Value != null)
                         {
                             switch (columnDataType)
                             {
                                 case ColumnDataType.Date:
-                                    String dateFormat = columns[startColumn].format;
+                                    String dateFormat = columns[columnIndex].format;
                                     // A DateTime takes the column's own format pattern; text typed
                                     // into the cell is sent as it is.
-                                    text = sheet.Cells[i, count1].Value is DateTime ? ((DateTime)sheet.Cells[i, count1].Value).ToString(dateFormat).Trim() : string.Empty + sheet.Cells[i, count1].Value;
+                                    text = sheet.Cells[i, recordCol].Value is DateTime ? ((DateTime)sheet.Cells[i, recordCol].Value).ToString(dateFormat).Trim() : string.Empty + sheet.Cells[i, recordCol].Value;
                                     break;
                                 case ColumnDataType.DateTime:
-                                    String dateTimeFormat = columns[startColumn].format;
+                                    String dateTimeFormat = columns[columnIndex].format;
                                     // Drops the format's last character and appends " tt" for an
                                     // AM/PM marker, e.g. "MM/dd/yyyy hh:mm:ss Z" becomes
                                     // "MM/dd/yyyy hh:mm:ss tt".
                                     dateTimeFormat = dateTimeFormat.Substring(0, dateTimeFormat.Length - 1).Trim() + " tt";
-                                    text = sheet.Cells[i, count1].Value is DateTime ? ((DateTime)sheet.Cells[i, count1].Value).ToString(dateTimeFormat).Trim() : string.Empty + sheet.Cells[i, count1].Value;
+                                    text = sheet.Cells[i, recordCol].Value is DateTime ? ((DateTime)sheet.Cells[i, recordCol].Value).ToString(dateTimeFormat).Trim() : string.Empty + sheet.Cells[i, recordCol].Value;
                                     break;
                                 default:
-                                    text = ((String)string.Empty + sheet.Cells[i, count1].Value);
+                                    text = ((String)string.Empty + sheet.Cells[i, recordCol].Value);
                                     break;
                             }
                         }
 
-                        // startColumn - 1 assumes the DynamicDataId column comes first; if it does
+                        // columnIndex - 1 assumes the DynamicDataId column comes first; if it does
                         // not, index -1 throws. Empty cells become "".
-                        row.dataValue[startColumn - 1] = text != null ? text : "";
-                        startColumn++;
+                        row.dataValue[columnIndex - 1] = text != null ? text : "";
+                        columnIndex++;
                     }
                 }
-                sectionDataReq.formRow[count2] = row;
-                count2++;
+                sectionDataReq.formRow[recordIndex] = row;
+                recordIndex++;
             }
             return sectionDataReq;
         }

@@ -347,15 +347,15 @@ namespace Oracle.SmartView.SDMExtension.Handler
                 System.Windows.Forms.MessageBox.Show(m_SDMResourceBundle.GetString("CANNOT_ENTER_DATA_OUTSIDE_HEADER_TABLE"), GetMessageBoxTitle());
                 return true;
             }
-            Dictionary<int, FAPSectionColumn> colIndexrToRidOnlyMap = new Dictionary<int, FAPSectionColumn>();
-            rowIndexVsReadOnlyColIndexData.TryGetValue(rowIndex, out colIndexrToRidOnlyMap);
-            if (colIndexrToRidOnlyMap == null || !colIndexrToRidOnlyMap.ContainsKey(colIndex))
+            Dictionary<int, FAPSectionColumn> colIndexToReadOnlyMap = new Dictionary<int, FAPSectionColumn>();
+            rowIndexVsReadOnlyColIndexData.TryGetValue(rowIndex, out colIndexToReadOnlyMap);
+            if (colIndexToReadOnlyMap == null || !colIndexToReadOnlyMap.ContainsKey(colIndex))
             {
                 System.Windows.Forms.MessageBox.Show(m_SDMResourceBundle.GetString("CANNOT_ENTER_DATA_OUTSIDE_HEADER_TABLE"), GetMessageBoxTitle());
                 return true;
             }
             FAPSectionColumn fapSectionColumn=null;
-            colIndexrToRidOnlyMap.TryGetValue(colIndex, out fapSectionColumn);
+            colIndexToReadOnlyMap.TryGetValue(colIndex, out fapSectionColumn);
             if (fapSectionColumn.viewOnlyCol)
             {
                 System.Windows.Forms.MessageBox.Show(m_SDMResourceBundle.GetString("READ_ONLY_HEADER_FIELD"), GetMessageBoxTitle());

@@ -368,16 +368,16 @@ namespace Oracle.SmartView.SDMExtension.Handler
                     }
                 }
             }
-            Microsoft.Office.Interop.Excel.Range validationFormatRange2 = dmTaskWorkSheet.Range[
+            Microsoft.Office.Interop.Excel.Range validationRowRange = dmTaskWorkSheet.Range[
             SDMUtils.GetCellPositionFormIndex(endRow, 1),
             SDMUtils.GetCellPositionFormIndex(endRow, columns.Length)];
 
-            validationFormatRange2.WrapText = false;
-            validationFormatRange2.Font.Size = 10;
-            validationFormatRange2.Font.Color = Color.Black;
-            validationFormatRange2.VerticalAlignment = XlVAlign.xlVAlignCenter;
-            validationFormatRange2.HorizontalAlignment = XlVAlign.xlVAlignCenter;
-            validationFormatRange2.Interior.Color = Color.LightSkyBlue.ToArgb();
+            validationRowRange.WrapText = false;
+            validationRowRange.Font.Size = 10;
+            validationRowRange.Font.Color = Color.Black;
+            validationRowRange.VerticalAlignment = XlVAlign.xlVAlignCenter;
+            validationRowRange.HorizontalAlignment = XlVAlign.xlVAlignCenter;
+            validationRowRange.Interior.Color = Color.LightSkyBlue.ToArgb();
         }
 
         public void FormatTabularTableHeader(Microsoft.Office.Interop.Excel.Range range)

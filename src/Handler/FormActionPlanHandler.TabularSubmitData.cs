@@ -28,7 +28,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                     continue;
                 }
 
-                formSectionDataReq.formSectionColumn[i] = CreateFormSectionColumnr(fapSectionColumn, fapSectionData);
+                formSectionDataReq.formSectionColumn[i] = CreateFormSectionColumn(fapSectionColumn, fapSectionData);
                 i++;
                 if (TotalMethod.None != fapSectionColumn.totalingMethod)
                 {

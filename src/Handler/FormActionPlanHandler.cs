@@ -163,8 +163,8 @@ namespace Oracle.SmartView.SDMExtension.Handler
                 //The data starts one row below the header row in the table.
                 int startingRow = this.m_StartingRow[ws.Name] + 1;
                 //the data count is now rowcount -1 because one row is a part of header row.
-                int __endRow = startingRow + dataEntryTable.rowCount - 1;
-                FormatTabularTable(dataEntryTable, startingRow, __endRow);
+                int dataEndRow = startingRow + dataEntryTable.rowCount - 1;
+                FormatTabularTable(dataEntryTable, startingRow, dataEndRow);
                 foreach (FAPSectionColumn column in columnList)
                 {
                     colIndex++;
@@ -191,7 +191,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                     SDMUtils.GetCellPositionFormIndex(this.m_StartingRow[ws.Name], columnList.Length)];
                 FormatTabularTableHeader(headerRange);
                 //total value of rows
-                endRow = __endRow;
+                endRow = dataEndRow;
                 if (IsTotalMethodPresent(columnList))
                 {
                     // The totals row is placed right after the last data row, so endRow moves past
@@ -414,7 +414,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
         {
             Range range = null;
             _Workbook workbook = m_ExcelApp.ActiveWorkbook;
-            string decPlace = null;
+            string format = null;
             string[] validValues = null;
             string stringValue = null;
             ColumnType _ColumnType;
@@ -444,8 +444,8 @@ namespace Oracle.SmartView.SDMExtension.Handler
                     break;
                 case ColumnDataType.Date:
                     range = ((_Worksheet)ws)[SDMUtils.GetCellPositionFormIndex(rowIndex, colIndex), SDMUtils.GetCellPositionFormIndex(rowIndex, colIndex)];
-                    decPlace = col.format;
-                    if (decPlace == null)
+                    format = col.format;
+                    if (format == null)
                     {
                         range.NumberFormat = DATE_FORMAT;
                         // The default is stored back on the column so later reads of col.format
@@ -454,15 +454,15 @@ namespace Oracle.SmartView.SDMExtension.Handler
                     }
                     else
                     {
-                        range.NumberFormat = decPlace;
+                        range.NumberFormat = format;
                     }
                     range.EntireColumn.WrapText = false;
                     range.EntireColumn.AutoFit();
                     break;
                 case ColumnDataType.DateTime:
                     range = ((_Worksheet)ws)[SDMUtils.GetCellPositionFormIndex(rowIndex, colIndex), SDMUtils.GetCellPositionFormIndex(rowIndex, colIndex)];
-                    decPlace = col.format;
-                    if (decPlace == null)
+                    format = col.format;
+                    if (format == null)
                     {
                         range.NumberFormat = DATE_TIME_FORMAT;
                         col.format = DATE_TIME_FORMAT;
@@ -472,7 +472,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                         // A custom DateTime format has its last character dropped before it is
                         // applied, while a null format gets DATE_TIME_FORMAT and is written back
                         // to the column.
-                        range.NumberFormat = decPlace.Substring(0, decPlace.Length - 1);
+                        range.NumberFormat = format.Substring(0, format.Length - 1);
                     }
                     range.EntireColumn.WrapText = false;
                     range.EntireColumn.AutoFit();

@@ -51,11 +51,11 @@ namespace Oracle.SmartView.SDMExtension.UIControls
             }
         }
 
-        public void Fire_OnUpdateNode(string sNewNodeGUID)
+        public void Fire_OnUpdateNode(string sNodeGUID)
         {
             if (OnUpdateNode != null)
             {
-                OnUpdateNode(sNewNodeGUID, true);
+                OnUpdateNode(sNodeGUID, true);
             }
         }
 
@@ -168,11 +168,11 @@ namespace Oracle.SmartView.SDMExtension.UIControls
                 artifactNode = GetNode(nodeGUID);
             }
 
-            List<string> lList = artifactNode.ChildNodes;
-            string[] array = new string[lList.Count];
+            List<string> children = artifactNode.ChildNodes;
+            string[] array = new string[children.Count];
 
             // Returns a copy so the host cannot change the manager's child list.
-            lList.CopyTo(array);
+            children.CopyTo(array);
             return array;
         }
 
