@@ -26,8 +26,8 @@ namespace Oracle.SmartView.SDMExtension
 
             IDictionary<string, string> queryParams = new Dictionary<string, string>();
             queryParams.Add("page", "FAPSummary");
-            queryParams.Add("formInstanceId", formInstanceId.ToString());
-            queryParams.Add("intervalId", intervalId.ToString());
+            queryParams.Add("formInstanceId", formInstanceId);
+            queryParams.Add("intervalId", intervalId);
 
             String formSummaryURL = extension.ConstructURLForWeb(queryParams);
 

@@ -102,10 +102,9 @@ namespace Oracle.SmartView.SDMExtension.Common
 		/// </summary>
 		/// <param name="nodeGUID"></param>
 		protected ArtifactType GetArtifactType(String nodeGUID) {
-            ArtifactNode node = GetNode(nodeGUID);
 			// The node's Type string must match an ArtifactType member name exactly, case
 			// included, or Enum.Parse throws.
-			return (ArtifactType)Enum.Parse(typeof(ArtifactType), node.Type);
+			return (ArtifactType)Enum.Parse(typeof(ArtifactType), GetNode(nodeGUID).Type);
 		}
 		/// <summary>
 		/// Helper function to create the action descriptor for a node supplied

@@ -66,7 +66,6 @@ namespace Oracle.SmartView.SDMExtension.Handler
         public void HandleRibbonEvent(string id)
         {
             id = GetRibbonId(id);
-            int pid = BaseExtension.PID;
             OfficeInformation office = new OfficeInformation();
             if (office.OfficeApplicationType == OfficeApplications.Excel)
             {
@@ -93,7 +92,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             {
                 OnApproveRibbonBtnClick();
             }
-            if (id.Equals(("Reject")))
+            if (id.Equals("Reject"))
             {
                 OnRejectRibbonBtnClick();
             }
@@ -350,7 +349,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             {
                 return formActionPlanHandler.FormInstanceDetail.canApprove;
             }
-            if (id.Equals(("Reject")))
+            if (id.Equals("Reject"))
             {
                 return formActionPlanHandler.FormInstanceDetail.canReject;
             }
@@ -504,7 +503,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             {
                 imgFileName = "checkmark_lg_qualifier.png";
             }
-            else if (id.Equals(("Reject")))
+            else if (id.Equals("Reject"))
             {
                 imgFileName = "error_lg_ena.png";
             }
@@ -592,7 +591,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                 return SDMResourceBundle.GetString("RIB_APPROVE_LABEL");
             }
 
-            if (id.Equals(("Reject")))
+            if (id.Equals("Reject"))
             {
                 return SDMResourceBundle.GetString("RIB_REJECT_LABEL");
             }

@@ -59,11 +59,10 @@ namespace Oracle.SmartView.SDMExtension.Handler
                             {
                                 if (activeSheet.Cells[rownum, colnum].Value != null)
                                 {
-                                    FormRow formRow = form;
                                     // The cast assumes the cell holds a boxed long; an Excel
                                     // number usually arrives as a double, so this unboxing can
                                     // throw.
-                                    formRow.dynamicDataId = (long)activeSheet.Cells[rownum, colnum].Value;
+                                    form.dynamicDataId = (long)activeSheet.Cells[rownum, colnum].Value;
                                 }
                                 break;
                             }                            

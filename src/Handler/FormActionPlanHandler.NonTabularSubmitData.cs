@@ -58,10 +58,8 @@ namespace Oracle.SmartView.SDMExtension.Handler
             }
 
             Range usedRange = sheet.UsedRange;
-            int totalRow = 0;
-            int totalColumn = 0;
-            totalRow = usedRange.Row + usedRange.EntireRow.Count - 1;
-            totalColumn = columns.Length;
+            int totalRow = usedRange.Row + usedRange.EntireRow.Count - 1;
+            int totalColumn = columns.Length;
 
             // Each form record occupies one worksheet column; the record count comes from
             // m_SheetNameToTotalNonTabularRows.
@@ -117,7 +115,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                                     text = sheet.Cells[i, recordCol].Value is DateTime ? ((DateTime)sheet.Cells[i, recordCol].Value).ToString(dateTimeFormat).Trim() : string.Empty + sheet.Cells[i, recordCol].Value;
                                     break;
                                 default:
-                                    text = ((String)string.Empty + sheet.Cells[i, recordCol].Value);
+                                    text = string.Empty + sheet.Cells[i, recordCol].Value;
                                     break;
                             }
                         }

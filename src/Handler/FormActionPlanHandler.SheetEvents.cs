@@ -347,7 +347,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                 System.Windows.Forms.MessageBox.Show(m_SDMResourceBundle.GetString("CANNOT_ENTER_DATA_OUTSIDE_HEADER_TABLE"), GetMessageBoxTitle());
                 return true;
             }
-            Dictionary<int, FAPSectionColumn> colIndexToReadOnlyMap = new Dictionary<int, FAPSectionColumn>();
+            Dictionary<int, FAPSectionColumn> colIndexToReadOnlyMap = null;
             rowIndexVsReadOnlyColIndexData.TryGetValue(rowIndex, out colIndexToReadOnlyMap);
             if (colIndexToReadOnlyMap == null || !colIndexToReadOnlyMap.ContainsKey(colIndex))
             {

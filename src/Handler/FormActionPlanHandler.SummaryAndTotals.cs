@@ -42,9 +42,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                 // next begins at row 8.
                 if (m_StartingRow.ContainsKey(ws.Name))
                 {
-                    int iRowVal;
-                    m_StartingRow.TryGetValue(ws.Name, out iRowVal);
-                    iRow = iRowVal;
+                    m_StartingRow.TryGetValue(ws.Name, out iRow);
                     m_StartingRow.Remove(ws.Name);
                     m_StartingRow.Add(ws.Name, iRow + totalRows + 2);
                 }
@@ -93,9 +91,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             System.Array.Copy(summaryTable.rowHeader, combinedSummaryTable, rowCount);
             System.Array.Copy(summaryTable.colHeader, 0, combinedSummaryTable, rowCount, colCount);
 
-            Microsoft.Office.Interop.Excel.Range headerRange = null;
-
-            headerRange = ws.Range[
+            Microsoft.Office.Interop.Excel.Range headerRange = ws.Range[
                 SDMUtils.GetCellPositionFormIndex(startRow, 2),
                 SDMUtils.GetCellPositionFormIndex(startRow, headerCol + 1)];
             headerRange.Font.Color = Color.Black;
@@ -114,10 +110,9 @@ namespace Oracle.SmartView.SDMExtension.Handler
                 }
             }
 
-            Microsoft.Office.Interop.Excel.Range dataRange = null;
             // Only the row-header columns are shaded light grey; value columns keep the default
             // fill.
-            dataRange = ws.Range[
+            Microsoft.Office.Interop.Excel.Range dataRange = ws.Range[
                 SDMUtils.GetCellPositionFormIndex(startRow + 1, 2),
                 SDMUtils.GetCellPositionFormIndex(totalRow + startRow, rowCount + 1)];
             dataRange.Font.Color = Color.Black;
@@ -203,7 +198,6 @@ namespace Oracle.SmartView.SDMExtension.Handler
             Workbook workBook = m_ExcelApp.ActiveWorkbook;
             Worksheet dmTaskWorkSheet = workBook.ActiveSheet;
 
-            FAPSectionColumn[] theColumns = dataEntryTable.fapSectionColumn;
             int iColumn = 0;
             // FormulaLocal reads arguments apart with the culture's list separator.
             String listSeparator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
@@ -230,7 +224,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                             String sumFormula = "=" + m_FunctionList["IF"] + "(" +
                                                   m_FunctionList["COUNTA"] + "(" + rangeName + ") <> 0 " + listSeparator + " +" +
                                                   m_FunctionList["SUM"] + "(" + rangeName + ")" + listSeparator + "\"\")";
-                            dmTaskWorkSheet.Cells[endRow + 1, iColumn].FormulaLocal = sumFormula.ToString();
+                            dmTaskWorkSheet.Cells[endRow + 1, iColumn].FormulaLocal = sumFormula;
                             break;
                         case TotalMethod.Average:
                             // Blank cells are counted in the divisor, so they lower the average as
@@ -242,20 +236,20 @@ namespace Oracle.SmartView.SDMExtension.Handler
                                 m_FunctionList["COUNT"] + "(" + rangeName + ")+" +
                                 m_FunctionList["COUNTBLANK"] + "(" + rangeName + "))" + listSeparator +
                                 (column.decimalPlacesSpecified ? column.decimalPlaces : 0) + ")";
-                            dmTaskWorkSheet.Cells[endRow + 1, iColumn].FormulaLocal = avgFormula.ToString();
+                            dmTaskWorkSheet.Cells[endRow + 1, iColumn].FormulaLocal = avgFormula;
                             break;
                         case TotalMethod.Count:
                             // COUNT counts numeric cells only; text and blanks are ignored.
                             String countFormula = "=" + m_FunctionList["COUNT"] + "(" + SDMUtils.GetCellPositionFormIndex(startRow, iColumn) + ":" +
                                                   SDMUtils.GetCellPositionFormIndex(endRow, iColumn) + ")";
-                            dmTaskWorkSheet.Cells[endRow + 1, iColumn].FormulaLocal = countFormula.ToString();
+                            dmTaskWorkSheet.Cells[endRow + 1, iColumn].FormulaLocal = countFormula;
                             break;
                     }
 
                     switch (column.colDataType)
                     {
                         case ColumnDataType.Integer:
-                            Microsoft.Office.Interop.Excel.Range intCellRange = (Microsoft.Office.Interop.Excel.Range)dmTaskWorkSheet.Cells[endRow + 1, iColumn];
+                            Microsoft.Office.Interop.Excel.Range intCellRange = dmTaskWorkSheet.Cells[endRow + 1, iColumn];
                             intCellRange.NumberFormat = "#";
                             // Whole-number validation is limited to twelve digits either way.
                             intCellRange.Validation.Add
@@ -268,7 +262,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                                );
                             break;
                         case ColumnDataType.Number:
-                            Microsoft.Office.Interop.Excel.Range cellRange = (Microsoft.Office.Interop.Excel.Range)dmTaskWorkSheet.Cells[endRow + 1, iColumn];
+                            Microsoft.Office.Interop.Excel.Range cellRange = dmTaskWorkSheet.Cells[endRow + 1, iColumn];
                             formatNumberFormat(cellRange, column.decimalPlaces, column.thousandSeparator, column.percentage, column.currencyCode, column.negativeNumberFormat);
                             break;
                     }
@@ -292,7 +286,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             }
             Microsoft.Office.Interop.Excel.Range formatRange = dmTaskWorkSheet.Range[
             SDMUtils.GetCellPositionFormIndex(endRow + 1, 1),
-            SDMUtils.GetCellPositionFormIndex(endRow + 1, theColumns.Length)];
+            SDMUtils.GetCellPositionFormIndex(endRow + 1, columns.Length)];
             FormatTotalMethodsRow(formatRange);
         }
 
@@ -333,8 +327,6 @@ namespace Oracle.SmartView.SDMExtension.Handler
             Worksheet dmTaskWorkSheet = workBook.ActiveSheet;
 
             int iColumn = 1;
-            // listSeparator is read but not used in this method.
-            String listSeparator = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
 
             for (int columnIterator = 0; columnIterator < columns.Length; columnIterator++, iColumn++)
             {
@@ -397,7 +389,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             dmTaskWorkSheet.Application.ActiveWindow.SplitRow = 1;
             dmTaskWorkSheet.Application.ActiveWindow.FreezePanes = true;
 
-            Microsoft.Office.Interop.Excel.Range dataRange = (Microsoft.Office.Interop.Excel.Range)range.EntireRow;
+            Microsoft.Office.Interop.Excel.Range dataRange = range.EntireRow;
             // The row is activated and selected before AutoFilter is applied to the entire header
             // row.
             dataRange.Activate();

@@ -74,7 +74,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
 				for (int x=0;x<ColNames.Length;x++){
 					// The row restarts at the base for each name, since the inner loop moves down
 					// one row per field.
-					int row = (int) hrow;
+					int row = hrow;
 					String colName = ColNames[x];
 					foreach( FAPSectionColumn fAPSectionColumn in fAPSectionColumnArray){
 						row++;

@@ -186,8 +186,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                 // a sheet is filled again.
                 m_ReadOnlyColIndex.Add(ws.Name, readOnlyColIndex);
                 m_CalculatedColIndex.Add(ws.Name, calculatedColIndex);
-                Range headerRange = null;
-                headerRange = ((_Worksheet)ws)[SDMUtils.GetCellPositionFormIndex(this.m_StartingRow[ws.Name], 1),
+                Range headerRange = ((_Worksheet)ws)[SDMUtils.GetCellPositionFormIndex(this.m_StartingRow[ws.Name], 1),
                     SDMUtils.GetCellPositionFormIndex(this.m_StartingRow[ws.Name], columnList.Length)];
                 FormatTabularTableHeader(headerRange);
                 //total value of rows
@@ -225,7 +224,6 @@ namespace Oracle.SmartView.SDMExtension.Handler
                     newWorksheet.Cells[endRow, colIndex] = column.validatationTotal;
                 }
             }
-            Range totalValidationRow = ((_Worksheet)newWorksheet)[SDMUtils.GetCellPositionFormIndex(endRow, 1), SDMUtils.GetCellPositionFormIndex(endRow, columnList.Length)];
             FormatTotalValidationRow(dataEntryTable, endRow);
         }
 
@@ -250,10 +248,10 @@ namespace Oracle.SmartView.SDMExtension.Handler
                 if (column.colValues != null)
                 {
                     //get maximum value colIndex
-                    ((Dictionary<string, int>)m_SheetNameToTotalNonTabularRows).TryGetValue(ws.Name, out valueRowcount);
+                    m_SheetNameToTotalNonTabularRows.TryGetValue(ws.Name, out valueRowcount);
                     if (valueRowcount < column.colValues.Length)
                     {
-                        ((Dictionary<string, int>)m_SheetNameToTotalNonTabularRows)[ws.Name] = column.colValues.Length;
+                        m_SheetNameToTotalNonTabularRows[ws.Name] = column.colValues.Length;
                     }
                     foreach (string value in column.colValues)
                     {
@@ -271,8 +269,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             // colIndex ends one past the last value written, so this gives the last filled column;
             // a row with no values leaves it at 2.
             maxColIndex--;
-            Range headerRange = null;
-            headerRange = ((_Worksheet)ws)[SDMUtils.GetCellPositionFormIndex(this.m_StartingRow[ws.Name], 2), SDMUtils.GetCellPositionFormIndex(this.m_StartingRow[ws.Name] + columnList.Length - 1, 2)];
+            Range headerRange = ((_Worksheet)ws)[SDMUtils.GetCellPositionFormIndex(this.m_StartingRow[ws.Name], 2), SDMUtils.GetCellPositionFormIndex(this.m_StartingRow[ws.Name] + columnList.Length - 1, 2)];
             FormatNonTabularTableHeader(headerRange);
             int startingCol = 3;
             // When no column had any values there is nothing to format and the starting row is
@@ -371,11 +368,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
 
                     if (rowDict.ContainsKey(colWriterRow))
                     {
-                        Dictionary<int, FAPSectionColumn> colDict = new Dictionary<int, FAPSectionColumn>();
-                        // TryGetValue replaces the new dictionary with the stored one, so the
-                        // column is added to the existing row map.
-                        rowDict.TryGetValue(colWriterRow, out colDict);
-                        colDict.Add(_secondColIndex, column);
+                        rowDict[colWriterRow].Add(_secondColIndex, column);
                     }
                     else
                     {
@@ -417,9 +410,6 @@ namespace Oracle.SmartView.SDMExtension.Handler
             string format = null;
             string[] validValues = null;
             string stringValue = null;
-            ColumnType _ColumnType;
-            _ColumnType = col.colType;
-
             string listSupportedSeparator = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
 
             switch (col.colDataType)
@@ -503,7 +493,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
             // The range is taken again here because the list case sets it only when values exist,
             // and the other cases may leave it null.
             range = ((_Worksheet)ws)[SDMUtils.GetCellPositionFormIndex(rowIndex, colIndex), SDMUtils.GetCellPositionFormIndex(rowIndex, colIndex)];
-            if (ColumnType.DynamicDataId.Equals(_ColumnType))
+            if (ColumnType.DynamicDataId.Equals(col.colType))
             {
                 // The dynamic id row stays on the sheet for reading back but is hidden from the
                 // user.
@@ -511,7 +501,7 @@ namespace Oracle.SmartView.SDMExtension.Handler
                 // A dynamic id cell left empty or zero gets the next negative placeholder from
                 // proxyDynamicIdCount, so each new row in a session gets a distinct id that counts
                 // down.
-                if (((dynamic)ws.Cells[rowIndex, colIndex]).value == null || ((dynamic)ws.Cells[rowIndex, colIndex]).value == 0)
+                if (ws.Cells[rowIndex, colIndex].value == null || ws.Cells[rowIndex, colIndex].value == 0)
                     ws.Cells[rowIndex, colIndex] = proxyDynamicIdCount--;
             }
             range.Font.Bold = true;

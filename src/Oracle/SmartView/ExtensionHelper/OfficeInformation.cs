@@ -56,16 +56,13 @@ namespace Oracle.SmartView.ExtensionHelper
                 // call returns NoVersion. Reading the type first fetches the application object.
                 if (officeApplicationVersion == NoVersion && OfficeApplicationType != OfficeApplications.None && OfficeApplication != null)
                 {
-                    var applicationVersion = string.Empty;
-
                     switch (OfficeApplicationType)
                     {
                         case OfficeApplications.Excel:
-                            applicationVersion = ((Application)OfficeApplication).Version;
                             // Only an Excel application has its version read; for any other type
                             // the value stays NoVersion and this block runs again on the next
                             // call.
-                            officeApplicationVersion = new Version(applicationVersion);
+                            officeApplicationVersion = new Version(((Application)OfficeApplication).Version);
 
                             break;
                     }
