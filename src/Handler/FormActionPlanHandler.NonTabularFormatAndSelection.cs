@@ -313,55 +313,55 @@ namespace Oracle.SmartView.SDMExtension.Handler
             SDMUtils.IsCellClickedWithInAddress(usedRange.get_Address(true, true, XlReferenceStyle.xlA1, Type.Missing, Type.Missing),
                                                 target.get_Address(true, true, XlReferenceStyle.xlA1, Type.Missing, Type.Missing),
                                                 out selectedCol, out selectedRow, out lastUsedRow, out lastUsedCol);
-            int startRow1 = 0;
+            int rowsAboveSection = 0;
             //Start Row of Non Tabular details after Header and Summary tables
             if (m_maxHeaderRowCount != 0)
             {
-                startRow1 = m_maxHeaderRowCount + 1;
+                rowsAboveSection = m_maxHeaderRowCount + 1;
             }
 
             // Selections within the header rows are ignored. The summary block is checked next,
             // once its rows have been added to the offset.
-            if (selectedRow <= startRow1)
+            if (selectedRow <= rowsAboveSection)
             {
                 return;
             }
 
             if (m_SectionDataByName[sheet.Name].summaryTablePresent)
             {
-                startRow1 = startRow1 + m_SheetNameToSummaryRowCount[sheet.Name] + 2;
+                rowsAboveSection = rowsAboveSection + m_SheetNameToSummaryRowCount[sheet.Name] + 2;
             }
 
-            if (selectedRow <= startRow1)
+            if (selectedRow <= rowsAboveSection)
             {
                 return;
             }
 
             // Rows below the last section column do not belong to the form.
-            if (selectedRow > startRow1 + m_SectionDataByName[sheet.Name].fapSectionColumn.Length || selectedCol == 0)
+            if (selectedRow > rowsAboveSection + m_SectionDataByName[sheet.Name].fapSectionColumn.Length || selectedCol == 0)
             {
                 return;
             }
 
-            int startColumn1;
+            int lastCoveredCol;
             int noOfRowsCoveredInNonTab = 0;
             m_SheetNameToTotalNonTabularRows.TryGetValue(sheet.Name, out noOfRowsCoveredInNonTab);
             // In the non-tabular layout each section column is a sheet row, and entries run across
             // sheet columns. Column 1 holds the labels, so with no entries yet covered,
-            // startColumn1 is 2 and new entries start in column 3.
-            startColumn1 = 2 + noOfRowsCoveredInNonTab;
+            // lastCoveredCol is 2 and new entries start in column 3.
+            lastCoveredCol = 2 + noOfRowsCoveredInNonTab;
 
             //For avoiding generation of dynamic id and default value previosly entered value will be over written .
-            if (selectedCol <= startColumn1)
+            if (selectedCol <= lastCoveredCol)
             {
                 return;
             }
-            PopulateNonTabularDefaultValue(sheet.Name, startColumn1 + 1, selectedCol);
-            // Example: with 0 columns covered and selectedCol 5, startColumn1 is 2, the count
+            PopulateNonTabularDefaultValue(sheet.Name, lastCoveredCol + 1, selectedCol);
+            // Example: with 0 columns covered and selectedCol 5, lastCoveredCol is 2, the count
             // becomes 3, and columns 3 to 5 are formatted. The count is stored before formatting,
             // so a repeat selection of the same area returns early.
-            m_SheetNameToTotalNonTabularRows[sheet.Name] = noOfRowsCoveredInNonTab + selectedCol - startColumn1;
-            FormatNonTabularTable(m_SectionDataByName[sheet.Name], startRow1 + 1, startColumn1 + 1, selectedCol);
+            m_SheetNameToTotalNonTabularRows[sheet.Name] = noOfRowsCoveredInNonTab + selectedCol - lastCoveredCol;
+            FormatNonTabularTable(m_SectionDataByName[sheet.Name], rowsAboveSection + 1, lastCoveredCol + 1, selectedCol);
         }
 
         /// <summary>
